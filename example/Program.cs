@@ -64,7 +64,8 @@ public static class Program
 	{
 		Console.WriteLine ("Scene " + Application.loadedLevel);
 		foreach (var g in Engine.objects.Where (g => g.activeInHierarchy)) {
-			var s = "  " + g.name;
+			var s = " " + g.name;
+			for (var p = g.transform; p != null; p = p.parent) s = " " + s;
 			if (g.GetComponent<Text> () is Text t) s += " \"" + t.text + "\"";
 			if (g.GetComponent<Slider> () is Slider sl) s += " value " + sl.value.ToString ("0.###");
 			if (g.GetComponent<Image> () is Image im) s += " alpha " + im.color.a + (im.sprite ? " sprite " + im.sprite.name : "");
@@ -163,7 +164,7 @@ public static class Program
 		});
 		var cam = Add<FollowCamera> ("Camera");
 		cam.target = trucks;
-		cam.transform.position = new Vector3 (0, 10, -10);
+		cam.transform.position = new Vector3 (0, 0, -15);
 
 		var lm = Add<LevelManager> ("GameController", null, true, "GameController");
 		lm.Trucks = trucks;
@@ -219,7 +220,7 @@ public static class Program
 		var a = Add<Animal> (name, level, true, "Animal");
 		a.transform.position = new Vector3 (x, 0, z);
 		a.StateAnimation = a.gameObject.AddComponent<Animation> ();
-		a.DistanceLimit = 30;
+		a.DistanceLimit = 15;
 		Body (a.gameObject, 1, true, true);
 		return a;
 	}

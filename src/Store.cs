@@ -36,10 +36,13 @@ public class Store : MonoBehaviour {
                 VideoButton[i].GetComponent<Image>().color = new Color(1f,1f,1f,1f);
         }
     }
+    void OnDestroy() {
+        ConsoliAds.onRewardedVideoAdCompletedEvent -= MyVideoCompleted;
+    }
     /// <summary>
     /// Buttons 0, 1–2, 3–5 and 6–9 form tiers paying 50, 200, 500 and 1000. A tier pays when its
     /// saved count reaches its size, e.g. the third watch among buttons 3–5 makes coinFiveHund 3
-    /// and pays 500.
+    /// and pays 500; the count then starts again.
     /// </summary>
     void MyVideoCompleted() {
         PlayerPrefs.SetInt("VideoButton" + (clicked + 1), 1);
@@ -62,6 +65,7 @@ public class Store : MonoBehaviour {
                 StartCoroutine(GotCoins());
                 // resetButtons takes one-based keys, so (2, 3) clears buttons 1 and 2.
                 resetButtons(2, 3);
+                PlayerPrefs.SetInt("coinTwohund", 0);
             }
         }
         else if (clicked == 3 || clicked == 4 || clicked == 5)
@@ -72,6 +76,7 @@ public class Store : MonoBehaviour {
                 SetValues(500);
                 StartCoroutine(GotCoins());
                 resetButtons(4, 6);
+                PlayerPrefs.SetInt("coinFiveHund", 0);
             }
         }
         else if (clicked == 6 || clicked == 7 || clicked == 8 || clicked == 9)
@@ -82,6 +87,7 @@ public class Store : MonoBehaviour {
                 SetValues(1000);
                 StartCoroutine(GotCoins());
                 resetButtons(7, 10);
+                PlayerPrefs.SetInt("coinOneTous", 0);
             }
         }
     }
@@ -142,7 +148,7 @@ public class Store : MonoBehaviour {
     }
     public void RestorePurchases()
     {
-
+        SoomlaStore.RestoreTransactions();
     }
     public void closeDialogue() {
 

@@ -104,13 +104,14 @@ namespace UnityEngine
 		internal static void Kill (GameObject g)
 		{
 			if (g.dead) return;
+			var children = objects.Where (o => o.transform.parent == g.transform).ToList ();
 			g.dead = true;
-			foreach (var child in objects.Where (o => o.transform.parent == g.transform).ToList ()) Kill (child);
+			objects.Remove (g);
+			foreach (var child in children) Kill (child);
 			foreach (var c in g.components) {
 				c.dead = true;
 				if (c.awoken) Call (c, "OnDestroy");
 			}
-			objects.Remove (g);
 		}
 
 		internal static void Start (MonoBehaviour owner, IEnumerator body)
@@ -182,18 +183,19 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public bool activeSelf { get; private set; } = true;
 		public GameObject gameObject => this;
-		public Transform transform;
+		Transform own;
+		public Transform transform => dead ? throw new InvalidOperationException (name + " has been destroyed") : own;
 		internal bool keep;
 		internal List<Component> components = new List<Component> ();
 
 		public GameObject (string name)
 		{
 			this.name = name;
-			transform = AddComponent<Transform> ();
+			own = AddComponent<Transform> ();
 			Engine.objects.Add (this);
 		}
 
-		public bool activeInHierarchy => activeSelf && !dead && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+		public bool activeInHierarchy => activeSelf && !dead && (own.parent == null || own.parent.gameObject.activeInHierarchy);
 
 		public void SetActive (bool value)
 		{
@@ -205,7 +207,7 @@ namespace UnityEngine
 		{
 			var c = new T { gameObject = this, name = name };
 			components.Add (c);
-			if (transform != null && activeInHierarchy) Engine.Wake ();
+			if (own != null && activeInHierarchy) Engine.Wake ();
 			return c;
 		}
 
