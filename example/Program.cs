@@ -60,12 +60,11 @@ public static class Program
 		else type.GetMethod (parts[1]).Invoke (c, args);
 	}
 
-	static void Show ()
+	static void Show (GameObject g = null, string indent = "")
 	{
-		Console.WriteLine ("Scene " + Application.loadedLevel);
-		foreach (var g in Engine.objects.Where (g => g.activeInHierarchy)) {
-			var s = " " + g.name;
-			for (var p = g.transform; p != null; p = p.parent) s = " " + s;
+		if (g == null) Console.WriteLine ("Scene " + Application.loadedLevel);
+		else {
+			var s = indent + g.name;
 			if (g.GetComponent<Text> () is Text t) s += " \"" + t.text + "\"";
 			if (g.GetComponent<Slider> () is Slider sl) s += " value " + sl.value.ToString ("0.###");
 			if (g.GetComponent<Image> () is Image im) s += " alpha " + im.color.a + (im.sprite ? " sprite " + im.sprite.name : "");
@@ -73,6 +72,8 @@ public static class Program
 			if (g.CompareTag ("Player") || g.CompareTag ("Animal") || g.CompareTag ("Destination")) s += " at " + g.transform.position;
 			Console.WriteLine (s);
 		}
+		foreach (var child in Engine.objects.Where (c => c.activeInHierarchy && c.transform.parent == g?.transform).ToList ())
+			Show (child, indent + "  ");
 	}
 
 	static GameObject Obj (string name, GameObject parent = null, bool active = true, string tag = "Untagged")
