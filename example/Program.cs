@@ -12,7 +12,10 @@ public static class Program
 	{
 		PlayerPrefs.file = Environment.GetEnvironmentVariable ("PLAYERPREFS_FILE") ?? PlayerPrefs.file;
 		Boot ();
-		for (string line; !Engine.quit && (line = Console.ReadLine ()) != null && line.Trim () != "quit";) Do (line);
+		for (string line; !Engine.quit && (line = Console.ReadLine ()) != null && line.Trim () != "quit";) {
+			// A script's exception is printed and the game goes on, as in the engine's player.
+			try { Do (line); } catch (Exception e) { Console.WriteLine ("Error: " + (e.InnerException ?? e).Message); }
+		}
 	}
 
 	public static void Boot ()
@@ -55,9 +58,11 @@ public static class Program
 	{
 		var parts = target.Split ('.');
 		var type = typeof (Gm).Assembly.GetType (parts[0]);
+		var method = type?.GetMethod (parts.Last ());
 		var c = type == null ? null : Engine.objects.Where (g => g.activeInHierarchy).Select (g => g.GetComponent (type)).FirstOrDefault (x => x);
-		if (c == null) Console.WriteLine ("No active " + parts[0]);
-		else type.GetMethod (parts[1]).Invoke (c, args);
+		if (method == null) Console.WriteLine ("Unknown: " + target);
+		else if (c == null) Console.WriteLine ("No active " + parts[0]);
+		else method.Invoke (c, args);
 	}
 
 	static void Show (GameObject g = null, string indent = "")
