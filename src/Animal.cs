@@ -97,6 +97,8 @@ public class Animal : MonoBehaviour {
 		}
 	}
 	void RotateAnimal(){
+		// A struck animal (movement 0) keeps still.
+		if (movement == 0f) return;
 
 		if (movez) {
 			// movement is only ever ±1.5 or 0, so > 1 means heading positive. It flips the sign
@@ -104,27 +106,27 @@ public class Animal : MonoBehaviour {
 			if (movement > 1) {
 				movement = -1.5f;
 				rotateForz = 180;
-				transform.Rotate (new Vector3 (transform.rotation.x, rotateForz, transform.rotation.z));
+				transform.Rotate (new Vector3 (0, rotateForz, 0));
 			} else {
 				movement = 1.5f;
 				rotateForz = -180;
-				transform.Rotate (new Vector3 (transform.rotation.x, rotateForz, transform.rotation.z));
+				transform.Rotate (new Vector3 (0, rotateForz, 0));
 			}
 		} else if(Movex){
 			if (movement > 1) {
 				movement = -1.5f;
-				transform.Rotate (new Vector3 (transform.rotation.x, 180, transform.rotation.z));
+				transform.Rotate (new Vector3 (0, 180, 0));
 			} else {
 				movement = 1.5f;
-				transform.Rotate (new Vector3 (transform.rotation.x, -180, transform.rotation.z));
+				transform.Rotate (new Vector3 (0, -180, 0));
 			}
 		} else if(isInBothXandz){
 			if (movement > 1) {
 				movement = -1.5f;
-				transform.Rotate (new Vector3 (transform.rotation.x, 180, transform.rotation.z));
+				transform.Rotate (new Vector3 (0, 180, 0));
 			} else {
 				movement = 1.5f;
-				transform.Rotate (new Vector3 (transform.rotation.x, -180, transform.rotation.z));
+				transform.Rotate (new Vector3 (0, -180, 0));
 			}
 		}
 	}

@@ -32,10 +32,11 @@ public class Destination : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Runs for any collider inside. It adds 0.01 per physics step, so the bar fills after 100
+	/// Runs while the player is inside. It adds 0.01 per physics step, so the bar fills after 100
 	/// steps and completes the level.
 	/// </summary>
 	void OnTriggerStay(Collider C){
+		if (C.tag != "Player") return;
 		Player.GetComponent<Rigidbody> ().isKinematic=true;
 		GameObject.FindGameObjectWithTag ("GameController").SendMessage ("CancelMyInvokes");
 		if (!slider.gameObject.activeInHierarchy) {

@@ -244,6 +244,7 @@ public class LevelManager : MonoBehaviour
     {
         // The countdown resumes from the value shown on the timer text.
         InvokeRepeating("StartTime", 0f, 1f);
+        InvokeRepeating("LookAtArrow", 0f, 0.05f);
         Truck.GetComponent<Rigidbody>().isKinematic = false;
 		AudioListener.pause = false;
     

@@ -11,6 +11,6 @@ public class Rotation : MonoBehaviour
     void Update()
     {
         // Scaling by deltaTime makes rotateValue degrees per second, not per frame.
-        gameObject.transform.Rotate(transform.rotation.x, rotateValue * Time.deltaTime, transform.rotation.z);
+        gameObject.transform.Rotate(0, rotateValue * Time.deltaTime, 0);
     }
 }

@@ -94,6 +94,7 @@ public class Store : MonoBehaviour {
     public void resetButtons(int min, int max) {
         for (int i = min; i <= max; i++) {
             PlayerPrefs.SetInt("VideoButton" + i, 0);
+            VideoButton[i - 1].GetComponent<Image>().color = new Color(1f, 1f, 1f, 0.3f);
         }
     }
     public void  SetValues(int coins) {

@@ -144,10 +144,10 @@ public class JobTests
 	{
 		Do ("click SplashScene.LaunchGame", "click MainMenu.Store", "click Store.btnmethoid 0");
 		Assert.Contains ("Ad: ShowAd 6", Out);
-		Assert.Equal ((1f, 50, "50"), (Get<Image> ("VideoButton0").color.a, Pref ("Coins"), Text ("GiveCoinText")));
+		Assert.Equal ((50, "50"), (Pref ("Coins"), Text ("GiveCoinText")));
 		Do ("wait 1.5", "click Store.btnmethoid 1");
 		Assert.False (On ("RewardCoins"));
-		Assert.Equal (1, Pref ("VideoButton2"));
+		Assert.Equal ((1f, 1), (Get<Image> ("VideoButton1").color.a, Pref ("VideoButton2")));
 	}
 
 	[Fact]
@@ -253,6 +253,10 @@ public class JobTests
 	public void J18_Park ()
 	{
 		Play ();
+		// An animal in the area neither stops the timer nor fills the bar.
+		Get<Transform> ("Cow").position = Get<Transform> ("Destination").position;
+		Do ("wait 1");
+		Assert.Equal (("58", false), (Text ("Timer"), On ("ProgressSlider")));
 		Do ("drive End", "wait 0.5");
 		var slider = Get<Slider> ("ProgressSlider");
 		Do ("drive 0 0");
@@ -406,11 +410,10 @@ public class JobTests
 			Do ("click Store.btnmethoid " + buttons[i]);
 			Assert.Equal (after[i], Pref ("Coins"));
 		}
-		Do ("click Store.btnmethoid 2");
-		Assert.Equal (9, Count (Out, "ShowAd 6"));
-		Do ("click MainMenu.PlayBtn", "click LevelSelect.BackBtn", "click MainMenu.Store", "click Store.btnmethoid 1");
-		Assert.Equal (1700, Pref ("Coins"));
-		Do ("click Store.btnmethoid 2");
+		// A paid tier's buttons fade again at once; a watched one starts nothing.
+		Do ("click Store.btnmethoid 1", "click Store.btnmethoid 1");
+		Assert.Equal (10, Count (Out, "ShowAd 6"));
+		Do ("click MainMenu.PlayBtn", "click LevelSelect.BackBtn", "click MainMenu.Store", "click Store.btnmethoid 2");
 		Assert.Equal (1900, Pref ("Coins"));
 	}
 
