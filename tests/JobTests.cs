@@ -44,7 +44,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J01_Launch ()
+	public void Launch ()
 	{
 		var gm = GameObject.Find ("Gm");
 		Do ("click SplashScene.LaunchGame");
@@ -56,7 +56,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J02_FirstLaunchResetsOnce ()
+	public void FirstLaunchResetsOnce ()
 	{
 		Assert.True (PlayerPrefs.HasKey ("Level10") && PlayerPrefs.HasKey ("Rev4") && PlayerPrefs.HasKey ("coinOneTous"));
 		Assert.Equal (0, PlayerPrefs.All.Where (p => p.Key != "isFirstTime").Sum (p => p.Value));
@@ -67,7 +67,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J03_MenuOpens ()
+	public void MenuOpens ()
 	{
 		Time.timeScale = 0;
 		AudioListener.pause = true;
@@ -77,14 +77,14 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J04_Play ()
+	public void PlayOpensLevelSelect ()
 	{
 		Do ("click SplashScene.LaunchGame", "click MainMenu.PlayBtn");
 		Assert.Equal (2, Application.loadedLevel);
 	}
 
 	[Fact]
-	public void J05_Rate ()
+	public void Rate ()
 	{
 		Do ("click SplashScene.LaunchGame", "click MainMenu.Rate", "click MainMenu.RateUsBtn");
 		Assert.True (On ("RateUs"));
@@ -95,7 +95,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J06_Feedback ()
+	public void Feedback ()
 	{
 		Do ("click SplashScene.LaunchGame", "click MainMenu.SendMail");
 		Assert.Equal (1, Pref ("isRate"));
@@ -104,14 +104,14 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J07_MoreGames ()
+	public void MoreGames ()
 	{
 		Do ("click SplashScene.LaunchGame", "click MainMenu.MoreFunBtn");
 		Assert.Contains ("Open URL: " + ConsoliAds.Instance.MoreFunURL (), Out);
 	}
 
 	[Fact]
-	public void J08_LeaveMenu ()
+	public void LeaveMenu ()
 	{
 		Do ("click SplashScene.LaunchGame", "back");
 		Assert.True (On ("ExitDialog"));
@@ -120,7 +120,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J09_StoreOpens ()
+	public void StoreOpens ()
 	{
 		PlayerPrefs.SetInt ("Coins", 70);
 		PlayerPrefs.SetInt ("VideoButton3", 1);
@@ -140,7 +140,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J10_RewardedVideo ()
+	public void RewardedVideo ()
 	{
 		Do ("click SplashScene.LaunchGame", "click MainMenu.Store", "click Store.btnmethoid 0");
 		Assert.Contains ("Ad: ShowAd 6", Out);
@@ -151,7 +151,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J11_BuyRemoveAdsRestoreAnswerUnpaid ()
+	public void BuyRemoveAdsRestoreAnswerUnpaid ()
 	{
 		Do ("click SplashScene.LaunchGame", "click MainMenu.Store", "click Store.purchase 0", "click Store.RemoveAdsUp", "click Store.RestorePurchases");
 		Assert.Equal (2, Count (Out, "not paid"));
@@ -160,7 +160,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J12_LevelSelectOpens ()
+	public void LevelSelectOpens ()
 	{
 		PlayerPrefs.SetInt ("Coins", 40);
 		PlayerPrefs.SetInt ("Level3", 1);
@@ -173,7 +173,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J13_ChooseAndPlay ()
+	public void ChooseAndPlay ()
 	{
 		PlayerPrefs.SetInt ("Level2", 1);
 		Do ("click SplashScene.LaunchGame", "click MainMenu.PlayBtn", "click LevelSelect.whenButtonClicked 1");
@@ -184,7 +184,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J14_UnlockWithEnoughCoinsOrTooFew ()
+	public void UnlockWithEnoughCoinsOrTooFew ()
 	{
 		PlayerPrefs.SetInt ("Coins", 250);
 		Do ("click SplashScene.LaunchGame", "click MainMenu.PlayBtn", "click LevelSelect.whenButtonClicked 2");
@@ -200,7 +200,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J15_LeaveLevelSelect ()
+	public void LeaveLevelSelect ()
 	{
 		Do ("click SplashScene.LaunchGame", "click MainMenu.PlayBtn", "click LevelSelect.BackBtn");
 		Assert.Equal (1, Application.loadedLevel);
@@ -211,7 +211,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J16_LevelStart ()
+	public void LevelStart ()
 	{
 		PlayerPrefs.SetInt ("Level3", 1);
 		Do ("click SplashScene.LaunchGame", "click MainMenu.PlayBtn", "click LevelSelect.whenButtonClicked 2");
@@ -231,7 +231,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J17_CountdownAndTimeOut ()
+	public void CountdownAndTimeOut ()
 	{
 		Play ();
 		Do ("wait 1");
@@ -250,7 +250,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J18_Park ()
+	public void ParkingCompletesTheLevel ()
 	{
 		Play ();
 		// An animal in the area neither stops the timer nor fills the bar.
@@ -274,7 +274,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J19_AnimalsWander ()
+	public void AnimalsWander ()
 	{
 		Play ();
 		var cow = Get<Transform> ("Cow");
@@ -287,7 +287,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J20_Horn ()
+	public void Horn ()
 	{
 		Play ();
 		var goat = Get<Animal> ("Goat");
@@ -300,7 +300,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J21_HittingAnAnimal ()
+	public void HittingAnAnimal ()
 	{
 		Play ();
 		var cow = Get<Animal> ("Cow");
@@ -314,7 +314,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J22_ExtraLife ()
+	public void ExtraLife ()
 	{
 		PlayerPrefs.SetInt ("Coins", 150);
 		Play ();
@@ -329,7 +329,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J23_PauseAndResume ()
+	public void PauseAndResume ()
 	{
 		Play ();
 		Do ("click LevelManager.PauseGame", "wait 2");
@@ -343,7 +343,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J24_AfterALevel ()
+	public void AfterALevel ()
 	{
 		Play ();
 		Park (50);
@@ -359,7 +359,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J25_BackInGameplay ()
+	public void BackInGameplay ()
 	{
 		Play ();
 		Do ("back");
@@ -367,7 +367,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J26_CamerasAndMarkers ()
+	public void CamerasAndMarkers ()
 	{
 		Play ();
 		var cam = Get<Transform> ("Camera");
