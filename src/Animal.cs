@@ -22,8 +22,6 @@ public class Animal : MonoBehaviour {
 	public bool isRunning;
 	public bool isInvert;
 	public bool isInBothXandz;
-	private bool AnimalRotateCheck;
-	private float rotateForz = 180;
 	public CowState state;
 	public Animation StateAnimation;
 	public float Speed=1;
@@ -84,8 +82,7 @@ public class Animal : MonoBehaviour {
 	}
 	void MoveAnimal(){
 		isMoving = true;
-		AnimalRotateCheck = Random.Range (0, 2) == 0;
-		if (AnimalRotateCheck) {
+		if (Random.Range (0, 2) == 0) {
 			RotateAnimal ();
 		} 
 	}
@@ -105,12 +102,10 @@ public class Animal : MonoBehaviour {
 			// and turns 180°.
 			if (movement > 1) {
 				movement = -1.5f;
-				rotateForz = 180;
-				transform.Rotate (new Vector3 (0, rotateForz, 0));
+				transform.Rotate (new Vector3 (0, 180, 0));
 			} else {
 				movement = 1.5f;
-				rotateForz = -180;
-				transform.Rotate (new Vector3 (0, rotateForz, 0));
+				transform.Rotate (new Vector3 (0, -180, 0));
 			}
 		} else if(Movex){
 			if (movement > 1) {

@@ -196,7 +196,7 @@ public class LevelManager : MonoBehaviour
             if (Current == 9)
             {
                 // Index 9 is the tenth and last level, so there is no next level to offer.
-                Nextlevel.gameObject.SetActive(false);
+                Nextlevel.SetActive(false);
             }
 
 		// SetStar saves the star count that the loop below reads back, so it must run first.
@@ -261,17 +261,17 @@ public class LevelManager : MonoBehaviour
 	void SetStar(){
 	// 15 or more seconds left gives 3 stars and 150 coins, 10 to 14 gives 2 stars and 100, and
 	// under 10 gives 1 star and 50. For example, 12 seconds left gives 2 stars and 100 coins.
-	if (int.Parse (Game_Elements.Timer_txt.text.ToString ()) >= 15) {
+	if (int.Parse (Game_Elements.Timer_txt.text) >= 15) {
 			PlayerPrefs.SetInt ("LevelStar" + Current.ToString (), 3);
 			Preferences.Instance.Coins += 150;
 			t.text = 150.ToString ();
 		
-			} else if (int.Parse (Game_Elements.Timer_txt.text.ToString ()) >= 10 && int.Parse (Game_Elements.Timer_txt.text.ToString ()) < 15) {
+			} else if (int.Parse (Game_Elements.Timer_txt.text) >= 10 && int.Parse (Game_Elements.Timer_txt.text) < 15) {
 			PlayerPrefs.SetInt ("LevelStar" + Current.ToString (), 2);
 				Preferences.Instance.Coins += 100;
 			t.text = 100.ToString ();
 		
-			} else if (int.Parse (Game_Elements.Timer_txt.text.ToString ()) < 10) {
+			} else if (int.Parse (Game_Elements.Timer_txt.text) < 10) {
 			PlayerPrefs.SetInt ("LevelStar" + Current.ToString (), 1);
 				Preferences.Instance.Coins += 50;
 			t.text = 50.ToString ();

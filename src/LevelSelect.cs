@@ -140,11 +140,9 @@ public class LevelSelect : MonoBehaviour
 
 
     }
-    AsyncOperation async;
     IEnumerator LevelStart()
     {
-        async = Application.LoadLevelAsync(3);
-        yield return async;
+        yield return Application.LoadLevelAsync(3);
 
     }
 
@@ -168,9 +166,9 @@ public class LevelSelect : MonoBehaviour
     {
 
         // The price is read back from the dialog text that whenButtonClicked filled in.
-        if (Preferences.Instance.Coins >= int.Parse(LevelLockedCoinText.text.ToString()))
+        if (Preferences.Instance.Coins >= int.Parse(LevelLockedCoinText.text))
         {
-            Preferences.Instance.Coins -= int.Parse(LevelLockedCoinText.text.ToString());
+            Preferences.Instance.Coins -= int.Parse(LevelLockedCoinText.text);
             // mylevel - 1 matches the i - 2 mapping in Start, since mylevel is 0-based.
             Lockers[mylevel - 1].SetActive(false);
             LevelImages[mylevel].gameObject.SetActive(true);
