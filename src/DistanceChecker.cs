@@ -4,7 +4,7 @@ public class DistanceChecker : MonoBehaviour {
 
 	public GameObject[] Animals;
 	public GameObject[] Player;
-	int x;
+	int animalCount;
 	// Use this for initialization
 	void Start () {
 	
@@ -20,7 +20,7 @@ public class DistanceChecker : MonoBehaviour {
 	/// HornAlert while the horn is on.
 	/// </summary>
 	void CheckDistance(){
-		for (int a = 0; a < x; a++) {
+		for (int a = 0; a < animalCount; a++) {
 			if (Animals [a] != null) {
 				if ((Player[Gm.G_instance.SelectedTruck].transform.position - Animals [a].transform.position).sqrMagnitude < 200 && Gm.G_instance.isHorned) {
 					Animals [a].SendMessage ("HornAlert");
@@ -29,11 +29,11 @@ public class DistanceChecker : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// x is fixed here. Destroyed animals turn null and are skipped.
+	/// animalCount is fixed here. Destroyed animals turn null and are skipped.
 	/// </summary>
 	void GetAnimals(){
 		Animals = GameObject.FindGameObjectsWithTag ("Animal");
-		x = Animals.Length;
+		animalCount = Animals.Length;
 
 		InvokeRepeating ("CheckDistance",0,1f);
 	}

@@ -26,7 +26,7 @@ public class LevelSelect : MonoBehaviour
     public Text LevelLockedCoinText;
     public GameObject LevelImage;
     public GameObject notenougcoins;
-    int mylevel;
+    int lockedLevel;
     public Text Coin;
 
     public List<Button> LevelButtons = new List<Button>();
@@ -111,8 +111,8 @@ public class LevelSelect : MonoBehaviour
         }
         else
         {
-            // mylevel and the price text are read later by Unlock.
-            mylevel = level;
+            // lockedLevel and the price text are read later by Unlock.
+            lockedLevel = level;
             LockedDialogue.SetActive(true);
 
             LevelLockedCoinText.text = Gm.G_instance.LockedLevelCoins[level].ToString();
@@ -169,10 +169,10 @@ public class LevelSelect : MonoBehaviour
         if (Preferences.Instance.Coins >= int.Parse(LevelLockedCoinText.text))
         {
             Preferences.Instance.Coins -= int.Parse(LevelLockedCoinText.text);
-            // mylevel - 1 matches the i - 2 mapping in Start, since mylevel is 0-based.
-            Lockers[mylevel - 1].SetActive(false);
-            LevelImages[mylevel].gameObject.SetActive(true);
-            PlayerPrefsX.SetBool("Level" + (mylevel + 1).ToString(), true);
+            // lockedLevel - 1 matches the i - 2 mapping in Start, since lockedLevel is 0-based.
+            Lockers[lockedLevel - 1].SetActive(false);
+            LevelImages[lockedLevel].gameObject.SetActive(true);
+            PlayerPrefsX.SetBool("Level" + (lockedLevel + 1).ToString(), true);
             LockedDialogue.SetActive(false);
 
 
