@@ -33,7 +33,7 @@ public class Store : MonoBehaviour {
         // at full alpha counts as watched.
         for (int i = 0; i < VideoButton.Length; i++) {
             if (PlayerPrefs.GetInt("VideoButton" + (i+1)) == 1)
-                VideoButton[i].GetComponent<Image>().color = new Color(1f,1f,1f,1f);
+                VideoButton[i].GetComponent<Image>().color = Color.white;
         }
     }
     void OnDestroy() {
@@ -46,7 +46,7 @@ public class Store : MonoBehaviour {
     /// </summary>
     void MyVideoCompleted() {
         PlayerPrefs.SetInt("VideoButton" + (clicked + 1), 1);
-        VideoButton[clicked].GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);
+        VideoButton[clicked].GetComponent<Image>().color = Color.white;
         if (clicked == 0)
         {
             PlayerPrefs.SetInt("Coinfifty", 1); 
