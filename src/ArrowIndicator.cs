@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class ArrowIndicator : MonoBehaviour {
 	private float movement = 0.5f;
-	[SerializeField]
 	void Start () {
 	
 	}
